@@ -26,7 +26,7 @@ public class GameMenu : MonoBehaviour
 
     }
 
-    void update()
+    void Update()
     {
         if (Input.GetKeyDown(KeyCode.Space))
         {

@@ -74,7 +74,7 @@ public class GameOver : MonoBehaviour
         // A round counts as under par at 66 strokes or fewer.
         if (Scorecard.scoreThisRound <= 66)
         {
-            PlayerPrefs.SetInt("RoundsUnderPar", Scorecard.roundsUnderPar + 1);
+            PlayerPrefs.SetInt("RoundsUnderPar", PlayerPrefs.GetInt("RoundsUnderPar") + 1);
         }
 
         //Stats

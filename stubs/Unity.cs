@@ -245,7 +245,7 @@ namespace UnityEngine
                 }
                 else
                 {
-                    foreach (var c in Running()) if (c is Behaviour { enabled: true }) Call(c, "OnDisable");
+                    foreach (var c in Running().Where(On)) Call(c, "OnDisable");
                     foreach (var o in objects)
                     {
                         Object.DestroyImmediate(o);

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 // Each job through the scenes as the example builds them, on its typed commands. The engine's state is
@@ -143,6 +144,8 @@ public class GameTests
         Assert.False(music.mute);
     }
 
+    static Button[] Buttons(GameMenu menu) => new[] { menu.btnPause, menu.btnVideo, menu.btnShoot };
+
     [Fact]
     public void SpaceOrPauseButtonPausesAndResumeUndoesIt()
     {
@@ -152,10 +155,10 @@ public class GameTests
         {
             Run(pause);
             Assert.Equal((true, 0f), (menu.PauseMenu.activeSelf, Time.timeScale));
-            Assert.All(new[] { menu.btnPause, menu.btnVideo, menu.btnShoot }, b => Assert.False(b.interactable));
+            Assert.All(Buttons(menu), b => Assert.False(b.interactable));
             Run("GameMenu.Btn_resume");
             Assert.Equal((false, 1f), (menu.PauseMenu.activeSelf, Time.timeScale));
-            Assert.All(new[] { menu.btnPause, menu.btnVideo, menu.btnShoot }, b => Assert.True(b.interactable));
+            Assert.All(Buttons(menu), b => Assert.True(b.interactable));
         }
     }
 
@@ -165,7 +168,7 @@ public class GameTests
     static void MaxStrokesTaken(GameMenu menu)
     {
         Assert.Equal((" Max Strokes Taken", "10"), (menu.scorecard.InTheHoleText.text, menu.StrokesText.text));
-        Assert.All(new[] { menu.btnPause, menu.btnVideo, menu.btnShoot }, b => Assert.False(b.gameObject.activeSelf));
+        Assert.All(Buttons(menu), b => Assert.False(b.gameObject.activeSelf));
         Run("wait 2.9");
         Assert.False(menu.scoreBoard.activeSelf);
         Run("wait 0.1");

@@ -28,30 +28,29 @@ public class GameOver : MonoBehaviour
         //Leaderboard update
         //Aces
         int aces = PlayerPrefs.GetInt("HoleInOnes");
-        // The callback logs the same message whether or not the report succeeded.
         Social.ReportScore(aces, "LEADERBOARD_MOST_ACES_ID", (bool success) =>
         {
-            Debug.Log("Update Aces Leaderboard Success");
+            Debug.Log("Update Aces Leaderboard " + (success ? "Success" : "Failed"));
         });
         //lower scores
         int lastScore = PlayerPrefs.GetInt("lastScore");
         Social.ReportScore(lastScore, "LEADERBOARD_LOWER_SCORE_ID", (bool success) =>
         {
-            Debug.Log("Update LowScores  Leaderboard Success");
+            Debug.Log("Update LowScores  Leaderboard " + (success ? "Success" : "Failed"));
 
         });
         //Birdies
         int birdies = PlayerPrefs.GetInt("Birdies");
         Social.ReportScore(birdies, "LEADERBOARD_MOST_BIRDIES_ID", (bool success) =>
         {
-            Debug.Log("Update Birdies Leaderboard Success");
+            Debug.Log("Update Birdies Leaderboard " + (success ? "Success" : "Failed"));
 
         });
         //Rounds Under Par
         int roundsUnderPar = PlayerPrefs.GetInt("RoundsUnderPar");
         Social.ReportScore(roundsUnderPar, "LEADERBOARD_MOST_ROUNDS_UNDER_PAR_ID", (bool success) =>
         {
-            Debug.Log("Update Rounds Under Par Leaderboard Success");
+            Debug.Log("Update Rounds Under Par Leaderboard " + (success ? "Success" : "Failed"));
 
         });
     }

@@ -31,12 +31,10 @@ public class MainMenu : MonoBehaviour
         PlayGamesClientConfiguration config = new PlayGamesClientConfiguration.Builder().Build();
         PlayGamesPlatform.InitializeInstance(config);
         PlayGamesPlatform.Activate();
-        // The callback changes the labels without checking success, so a failed silent sign-in
-        // still shows the button as Sign Out.
         Social.localUser.Authenticate((bool success) => {
             //Show signed in user!
-            signInStatusText.text = "Sign Out";
-            authStatusText.text = string.Empty + Social.localUser.userName;
+            signInStatusText.text = success ? "Sign Out" : "Sign In";
+            authStatusText.text = success ? string.Empty + Social.localUser.userName : "Not Signed In";
         });
     }
 

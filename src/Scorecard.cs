@@ -143,8 +143,8 @@ public class Scorecard : MonoBehaviour {
 		scoreText_BackNine.text = score_backNine.ToString();
 		}
 
- 		// Must run after the counters change, since it displays scoreThisHole and advances the
- 		// stored score for the current hole.
+ 		// Must run after the counters change, since it displays scoreThisHole and stores it as the
+ 		// score for the current hole.
  		updateScores();
 
 	}
@@ -219,7 +219,7 @@ public void takeMulligan(){
 		strokesThisHoleText.text = scoreThisHole.ToString();
 
 		if (hole == 1){
-			hole_01_score += 1;
+			hole_01_score = scoreThisHole;
 			// The stored score is clamped to ten, and maxStrokesTaken fires on every call while
 			// the live count is ten or more.
 			if (scoreThisHole >= 10) {
@@ -231,7 +231,7 @@ public void takeMulligan(){
 			scoreText_Hole_01.text = scoreThisHole.ToString();
 		}
 		if (hole == 2){
-			hole_02_score += 1;
+			hole_02_score = scoreThisHole;
 			if (scoreThisHole >= 10) {
 				hole_02_score = 10;
 				gameMenu.maxStrokesTaken();
@@ -239,7 +239,7 @@ public void takeMulligan(){
 			scoreText_Hole_02.text = scoreThisHole.ToString();
 		}
 		if (hole == 3){
-			hole_03_score += 1;
+			hole_03_score = scoreThisHole;
 			if (scoreThisHole >= 10) {
 				hole_03_score = 10;
 				gameMenu.maxStrokesTaken();
@@ -247,7 +247,7 @@ public void takeMulligan(){
 			scoreText_Hole_03.text = scoreThisHole.ToString();
 		}
 		if (hole == 4){
-			hole_04_score += 1;
+			hole_04_score = scoreThisHole;
 			if (scoreThisHole >= 10) {
 				hole_04_score = 10;
 				gameMenu.maxStrokesTaken();
@@ -255,7 +255,7 @@ public void takeMulligan(){
 			scoreText_Hole_04.text = scoreThisHole.ToString();
 		}
 		if (hole == 5){
-			hole_05_score += 1;
+			hole_05_score = scoreThisHole;
 			if (scoreThisHole >= 10) {
 				hole_05_score = 10;
 				gameMenu.maxStrokesTaken();
@@ -263,7 +263,7 @@ public void takeMulligan(){
 			scoreText_Hole_05.text = scoreThisHole.ToString();
 		}
 		if (hole == 6){
-			hole_06_score += 1;
+			hole_06_score = scoreThisHole;
 			if (scoreThisHole >= 10) {
 				hole_06_score = 10;
 				gameMenu.maxStrokesTaken();
@@ -271,7 +271,7 @@ public void takeMulligan(){
 			scoreText_Hole_06.text = scoreThisHole.ToString();
 		}
 		if (hole == 7){
-			hole_07_score += 1;
+			hole_07_score = scoreThisHole;
 			if (scoreThisHole >= 10) {
 				hole_07_score = 10;
 				gameMenu.maxStrokesTaken();
@@ -279,7 +279,7 @@ public void takeMulligan(){
 			scoreText_Hole_07.text = scoreThisHole.ToString();
 		}
 		if (hole == 8){
-			hole_08_score += 1;
+			hole_08_score = scoreThisHole;
 			if (scoreThisHole >= 10) {
 				hole_08_score = 10;
 				gameMenu.maxStrokesTaken();
@@ -287,7 +287,7 @@ public void takeMulligan(){
 			scoreText_Hole_08.text = scoreThisHole.ToString();
 		}
 		if (hole == 9){
-			hole_09_score += 1;
+			hole_09_score = scoreThisHole;
 			if (scoreThisHole >= 10) {
 				hole_09_score = 10;
 				gameMenu.maxStrokesTaken();
@@ -295,7 +295,7 @@ public void takeMulligan(){
 			scoreText_Hole_09.text = scoreThisHole.ToString();
 		}
 		if (hole == 10){
-			hole_10_score += 1;
+			hole_10_score = scoreThisHole;
 			if (scoreThisHole >= 10) {
 				hole_10_score = 10;
 				gameMenu.maxStrokesTaken();
@@ -303,7 +303,7 @@ public void takeMulligan(){
 			scoreText_Hole_10.text = scoreThisHole.ToString();
 		}
 		if (hole == 11){
-			hole_11_score += 1;
+			hole_11_score = scoreThisHole;
 			if (scoreThisHole >= 10) {
 				hole_11_score = 10;
 				gameMenu.maxStrokesTaken();
@@ -311,7 +311,7 @@ public void takeMulligan(){
 			scoreText_Hole_11.text = scoreThisHole.ToString();
 		}
 		if (hole == 12){
-			hole_12_score += 1;
+			hole_12_score = scoreThisHole;
 			if (scoreThisHole >= 10) {
 				hole_12_score = 10;
 				gameMenu.maxStrokesTaken();
@@ -319,7 +319,7 @@ public void takeMulligan(){
 			scoreText_Hole_12.text = scoreThisHole.ToString();
 		}
 		if (hole == 13){
-			hole_13_score += 1;
+			hole_13_score = scoreThisHole;
 			if (scoreThisHole >= 10) {
 				hole_13_score = 10;
 				gameMenu.maxStrokesTaken();
@@ -327,7 +327,7 @@ public void takeMulligan(){
 			scoreText_Hole_13.text = scoreThisHole.ToString();
 		}
 		if (hole == 14){
-			hole_14_score += 1;
+			hole_14_score = scoreThisHole;
 			if (scoreThisHole >= 10) {
 				hole_14_score = 10;
 				gameMenu.maxStrokesTaken();
@@ -335,7 +335,7 @@ public void takeMulligan(){
 			scoreText_Hole_14.text = scoreThisHole.ToString();
 		}
 		if (hole == 15){
-			hole_15_score += 1;
+			hole_15_score = scoreThisHole;
 			if (scoreThisHole >= 10) {
 				hole_15_score = 10;
 				gameMenu.maxStrokesTaken();
@@ -343,7 +343,7 @@ public void takeMulligan(){
 			scoreText_Hole_15.text = scoreThisHole.ToString();
 		}
 		if (hole == 16){
-			hole_16_score += 1;
+			hole_16_score = scoreThisHole;
 			if (scoreThisHole >= 10) {
 				hole_16_score = 10;
 				gameMenu.maxStrokesTaken();
@@ -351,7 +351,7 @@ public void takeMulligan(){
 			scoreText_Hole_16.text = scoreThisHole.ToString();
 		}
 		if (hole == 17){
-			hole_17_score += 1;
+			hole_17_score = scoreThisHole;
 			if (scoreThisHole >= 10) {
 				hole_17_score = 10;
 				gameMenu.maxStrokesTaken();
@@ -359,7 +359,7 @@ public void takeMulligan(){
 			scoreText_Hole_17.text = scoreThisHole.ToString();
 		}
 		if (hole == 18){
-			hole_18_score += 1;
+			hole_18_score = scoreThisHole;
 			if (scoreThisHole >= 10) {
 				hole_18_score = 10;
 				gameMenu.maxStrokesTaken();
@@ -421,13 +421,12 @@ if (stat == -2 && strokes != 1)
 			quadrupleBogeysThisRound += 1; // add to stats
 			InTheHoleText.text = "Quadruple Bogey";
 		}
-		// Five and six over show a label but add to no counter; any other value leaves the
-		// previous text in place.
+		// Five over and more show a label but add to no counter.
 		if (stat == 5)
 		{
 			InTheHoleText.text = "Other Score";
 		}
-		if (stat == 6)
+		if (stat >= 6)
 		{
 			InTheHoleText.text = "Other Score";
 		}

@@ -201,6 +201,7 @@ public class GameTests
         card = Get<Scorecard>();
         Run("Scorecard.addStroke", "Scorecard.takeMulligan");
         Assert.Equal(("0", "0", "2"), (card.scoreText_Hole_11.text, card.scoreText_BackNine.text, card.scoreText_ScoreThisRound.text));
+        Assert.Equal((2, 0), (Scorecard.hole_01_score, Scorecard.hole_11_score));
     }
 
     [Fact]

@@ -375,9 +375,8 @@ public void takeMulligan(){
 	public void updateStatsForThisHole(){
 // stat is strokes minus par, e.g. par 4 in 3 strokes gives -1, a birdie.
 int strokes = scoreThisHole;
-// Despite its name this local holds the par and hides the hole field.
-int hole = parScript.getPar();
-int stat = strokes - hole;
+int parThisHole = parScript.getPar();
+int stat = strokes - parThisHole;
 
 if (strokes == 1)
 		{

@@ -34,7 +34,7 @@ public class MainMenu : MonoBehaviour
         Social.localUser.Authenticate((bool success) => {
             //Show signed in user!
             signInStatusText.text = success ? "Sign Out" : "Sign In";
-            authStatusText.text = success ? string.Empty + Social.localUser.userName : "Not Signed In";
+            authStatusText.text = success ? Social.localUser.userName : "Not Signed In";
         });
     }
 
@@ -84,7 +84,7 @@ public class MainMenu : MonoBehaviour
         if (success)
         {
             signInStatusText.text = ("Sign out");
-            authStatusText.text = string.Empty + Social.localUser.userName;
+            authStatusText.text = Social.localUser.userName;
         }
         else
         {

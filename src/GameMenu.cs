@@ -87,7 +87,7 @@ public class GameMenu : MonoBehaviour
         // The buttons are hidden rather than made non-interactable because the hole is over and
         // only the scoreboard follows.
         inTheHole.SetActive(true);
-        //disablethe ui buttons
+        //disable the ui buttons
         btnPause.gameObject.SetActive(false);
         btnVideo.gameObject.SetActive(false);
         btnShoot.gameObject.SetActive(false);
@@ -102,7 +102,7 @@ public class GameMenu : MonoBehaviour
 
         inTheHole.SetActive(true);
 
-        //disablethe ui buttons
+        //disable the ui buttons
         btnPause.gameObject.SetActive(false);
         btnVideo.gameObject.SetActive(false);
         btnShoot.gameObject.SetActive(false);
